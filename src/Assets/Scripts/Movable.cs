@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class MovableTest : MonoBehaviour 
+{
+    private Transform mTransform;
+    public float offset;
+
+	void Awake()
+	{
+        mTransform = transform;
+	}
+
+    void Update()
+    {
+        Move();
+    }
+
+    void Move()
+    {
+    }
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class AnimateObjectRotator : MonoBehaviour {
+
+	[SerializeField] private RectTransform animObject;
+	[SerializeField] private VRController vrCam;
+	private bool isRun;
+
+	void LateUpdate()
+	{
+		if (isRun)
+		{
+			animObject.localRotation = vrCam.GetRotation();
+		}
+	}
+
+	public void Activate(bool active)
+	{
+		isRun = active;
+	}
+}
