@@ -2,11 +2,11 @@ using UnityEngine;
 using System.Net;
 using System;
 using System.Text;
-using Stores;
 
 public class ConnectionManager{
 
     private static ConnectionManager _instance;
+    private static readonly string timeServiceUrl = Environment.GetEnvironmentVariable("TIME_SERVICE_URL") ?? "http://api.timeservice.example/timestamp.php";
 
     public static ConnectionManager GetInstance()
     {
@@ -56,7 +56,7 @@ public class ConnectionManager{
         try
         {
             webClient = new WebClient();
-            byte[] locationData = webClient.DownloadData("http://api.timeservice.example/timestamp.php");
+            byte[] locationData = webClient.DownloadData(timeServiceUrl);
             return true;
         }
 
@@ -77,7 +77,7 @@ public class ConnectionManager{
         try
         {
             webClient = new WebClient();
-            byte[] locationData = webClient.DownloadData("http://api.timeservice.example/timestamp.php");
+            byte[] locationData = webClient.DownloadData(timeServiceUrl);
             long time = Convert.ToInt64((Encoding.UTF8.GetString(locationData)));
             return time;
         }

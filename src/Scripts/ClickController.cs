@@ -38,6 +38,7 @@ public class ClickController : MonoBehaviour, IPointerClickHandler
                 {
                     int balls = Convert.ToInt32(Base64Xor.Decode(Player.Instance.GetInfo().playerBalls[BallType.WOOL]));
                     Player.Instance.GetInfo().playerBalls[BallType.WOOL] = Base64Xor.Encode((++balls).ToString());
+                    AchievmentManager.GetInstance().AddAction(PlayerAction.FIND_BALL);
                     tmpCatchable.Catch();
                 }
                 else
@@ -47,6 +48,7 @@ public class ClickController : MonoBehaviour, IPointerClickHandler
                     int currentMoney = Convert.ToInt32(Base64Xor.Decode(Player.Instance.GetInfo().money));
                     currentMoney += bonusMoney;
                     Player.Instance.GetInfo().money = Base64Xor.Encode(currentMoney.ToString());
+                    AchievmentManager.GetInstance().AddAction(PlayerAction.FIND_MONEY);
                     Map.MapViewController.GetInstance().ShowMoneyNotification("+" + bonusMoney.ToString(), mClickPos);
                     tmpCatchable.Catch();
                 }

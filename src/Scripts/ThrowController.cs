@@ -50,6 +50,7 @@ public class ThrowController : MonoBehaviour, IPointerDownHandler, IPointerUpHan
                 {
                     float mag = Vector2.SqrMagnitude(mEndPoint - mBeginPoint) / Screen.dpi;
                     ball.Throw(CalculateDir() * mag / 3f);
+                    AchievmentManager.GetInstance().AddAction(PlayerAction.CATCH_ATTEMPT);
 
                     mBeginPoint = Vector2.zero;
 

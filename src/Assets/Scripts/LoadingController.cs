@@ -22,7 +22,7 @@ public class LoadingController : MonoBehaviour
 
         StaticData.Init();
 
-        Localizator.activeLanguage = Application.systemLanguage == SystemLanguage.Russian ? Language.RU : Language.ENG;
+        Localizator.activeLanguage = Application.systemLanguage == SystemLanguage.Russian ? Language.RUSSIAN : Language.ENGLISH;
 
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
         DontDestroyOnLoad(this.gameObject);

@@ -177,6 +177,7 @@ namespace Game
                 {
                     Player.Instance.GetInfo().playerCatsList[_objectId]++;
                 }
+                AchievmentManager.GetInstance().AddAction(PlayerAction.CATCH_CAT);
 
                 if (StaticData.CatParams.Where(x => x.id == _objectId).First().rarity == Rarity.UNIQUE)
                 {
@@ -206,6 +207,7 @@ namespace Game
                 int ball = Convert.ToInt32(Base64Xor.Decode(Player.Instance.GetInfo().playerBalls[StaticData.gameInfo.currentBall]));
                 Player.Instance.GetInfo().playerBalls[StaticData.gameInfo.currentBall] = Base64Xor.Encode((--ball).ToString());
                 GameViewController.GetInstance().UpdatePlayerBalls();
+                AchievmentManager.GetInstance().AddAction(PlayerAction.SPEND_BALL);
             }
         }
 

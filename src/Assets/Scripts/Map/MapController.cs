@@ -100,6 +100,7 @@ namespace Map
                 StopAllCoroutines();
                 StartCoroutine(UpdatePlayerPosition());
             }
+            CheckDailyQuests();
         }
 
         public void LoadMap()
@@ -114,7 +115,7 @@ namespace Map
             }
             else
             {
-                if ((Player.Instance.GetInfo().sex == Sex.NONE)
+                if ((Player.Instance.GetInfo().sex == PlayerSex.NONE)
                     || (Player.Instance.GetInfo().name.Equals(string.Empty))
                     || (Player.Instance.GetInfo().name.Equals("Player")))
                     GeneralUIController.GetInstance().ShowChoosePlayerSexWindow(true, false);

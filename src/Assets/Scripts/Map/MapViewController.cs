@@ -67,11 +67,13 @@ namespace Map
         public void Init()
         {
             Decoy.GetInstance().Init(lureTimer, createLureButton);
+            PvPController.GetInstance().Init(pvpTimer, pvpActivateButton);
         }
 
         public void Resume()
         {
             Decoy.GetInstance().Resume();
+            PvPController.GetInstance().Resume();
         }
 
         public static MapViewController GetInstance()

@@ -30,7 +30,7 @@ namespace Menu
         [SerializeField]
         private Dialog freeCoinsWindow;
         [SerializeField]
-        private DordevelAdButton wazzapsAdButton;
+        private WazzappsAdButton wazzapsAdButton;
 
         private GameObject mActivePanel;
         

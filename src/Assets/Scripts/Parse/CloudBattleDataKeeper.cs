@@ -16,7 +16,7 @@ public class CloudBattleDataKeeper {
             {
                 WindowsKey = "YOUR_WINDOWS_KEY",
                 ApplicationId = "YOUR_APPLICATION_ID",
-                Server = "http://203.0.113.10:1337/parse/"
+                Server = Environment.GetEnvironmentVariable("PARSE_SERVER_URL") ?? "http://203.0.113.10:1337/parse/"
             });
             Debug.Log("Initialized");
             return true;

@@ -1,0 +1,147 @@
+public enum Language
+{
+	RUSSIAN,
+	ENGLISH
+}
+
+public enum Rarity
+{
+	COMMON,
+	RARE,
+	EPIC,
+	LEGENDARY,
+	UNIQUE,
+	PROMO
+}
+
+public enum BallType
+{
+	WOOL,
+	SILVER,
+	GOLD
+}
+
+public enum PlayerSex
+{
+	NONE,
+	MALE	= 1,
+	FEMALE	= 2
+}
+
+public enum GameState
+{
+	LOADING,
+	MENU,
+	MAP_VIEW,
+	GAME_VIEW,
+	PLAYER_MENU,
+	SHOP_VIEW,
+	COLLECTION_VIEW,
+	WHEEL_OF_FORTUNE
+}
+
+public enum AdType
+{
+	BANNER,
+	BANNER_BOTTOM,
+	INTERSTITIAL,
+	REWARDED_VIDEO
+}
+
+public enum SpawnItemType
+{
+	CAT,
+	BALL,
+	MONEY,
+	LURE
+}
+
+public enum CostType
+{
+	NONE,
+	COINS,
+	MONEY,
+	ACTION
+}
+
+public enum PurchaseType
+{
+	BALL,
+	COINS,
+	LURE,
+	TICKET,
+	BUNDLE,
+	ACTION
+}
+
+public enum StorePositionID
+{
+	ONE_SIMPLE_BALL,
+	TEN_SIMPLE_BALL,
+	FIFTY_SIMPLE_BALL,
+	ONE_SILVER_BALL,
+	TEN_SILVER_BALL,
+	FIFTY_SILVER_BALL,
+	ONE_GOLD_BALL,
+	TEN_GOLD_BALL,
+	FIFTY_GOLD_BALL,
+	FREE_COINS,
+	SMALL_COINS_PACK,
+	MIDDLE_COINS_PACK,
+	LARGE_COINS_PACK,
+	LURE_ONE_FREE,
+	LURE_ONE,
+	LURE_TEN,
+	LURE_FIFTY,
+	TICKET_SMALL,
+	TICKET_MIDDLE,
+	TICKET_BIG,
+	BUNDLE_BEGIN,
+	BUNDLE_SMALL,
+	BUNDLE_MIDDLE,
+	BUNDLE_LARGE,
+	NO_ADS
+}
+
+public enum PlayerAction
+{
+	SPEND_BALL,
+	SPEND_SILVER_BALL,
+	SPEND_GOLDEN_BALL,
+	CATCH_ATTEMPT,
+	CATCH_CAT,
+	FIND_BALL,
+	FIND_MONEY
+}
+
+public enum AchieveTimeDelay
+{
+	BASE,
+	TIME
+}
+
+public enum BattlePhase
+{
+	PREPARING,
+	FIND,
+	READY,
+	BATTLE
+}
+
+public enum PlayerType
+{
+	PLAYER,
+	ENEMY
+}
+
+public enum CollectionType
+{
+	SIMPLE,
+	BATTLE
+}
+
+public enum BallState
+{
+	DEFAULT,
+	THROWN
+}
