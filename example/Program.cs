@@ -76,7 +76,7 @@ public static class Program
 			}
 			catch (Exception e)
 			{
-				Console.WriteLine("error: " + e);
+				Console.WriteLine("error: " + e.GetType().Name + ": " + e.Message);
 			}
 		}
 		if (!EngineHost.QuitRequested)
@@ -108,7 +108,7 @@ public static class Program
 			case "click":
 				Button b = FindButton(rest);
 				if (b == null)
-					Console.WriteLine("error: no visible button " + rest);
+					Console.WriteLine("error: no visible button " + rest + (Cover() != null ? " in the dialog " + Cover().name : ""));
 				else if (!b.interactable || !b.enabled)
 					Console.WriteLine("error: button " + rest + " can't be pressed");
 				else
@@ -181,9 +181,22 @@ public static class Program
 		return string.Join(" ", Texts(go).Concat(go.GetComponentsInChildren<Image>().Select(i => Sight.Picture(i.sprite)).Where(p => p != null)));
 	}
 
+	// The topmost open dialog: it covers (and blocks) what is behind it, as its tint does on the phone.
+	static Dialog Cover()
+	{
+		return Visible<Dialog>().LastOrDefault();
+	}
+
+	static bool Covered()
+	{
+		if (Cover() != null)
+			Console.WriteLine("error: the dialog " + Cover().name + " covers the screen");
+		return Cover() != null;
+	}
+
 	static Button FindButton(string name)
 	{
-		List<Button> all = Visible<Button>().ToList();
+		List<Button> all = Cover() != null ? Cover().GetComponentsInChildren<Button>().ToList() : Visible<Button>().ToList();
 		return all.LastOrDefault(b => b.name == name) ?? all.LastOrDefault(b => Texts(b.gameObject).Contains(name));
 	}
 
@@ -237,6 +250,8 @@ public static class Program
 			Console.WriteLine("error: nothing to tap named " + name);
 			return;
 		}
+		if (Covered())
+			return;
 		EngineHost.MousePosition = cc.mapCamera.WorldToScreenPoint(go.transform.position);
 		if (!Sight.Seen(EngineHost.MousePosition))
 		{
@@ -254,6 +269,8 @@ public static class Program
 			Console.WriteLine("error: no throw area");
 			return;
 		}
+		if (Covered())
+			return;
 		((IPointerDownHandler)tc).OnPointerDown(new PointerEventData(null) { position = new Vector2(p[0], p[1]) });
 		Frames(0.3f, true);
 		((IPointerUpHandler)tc).OnPointerUp(new PointerEventData(null) { position = new Vector2(p[2], p[3]) });

@@ -82,7 +82,7 @@ public class BaseTimerManager : MonoBehaviour
 
 	public void Pause()
 	{
-		for(int i = 0; i < mManagedTimers.Count; i++)
+		for(int i = mManagedTimers.Count - 1; i >= 0; i--)
 		{
 			mManagedTimers[i].Pause();
 		}
@@ -90,7 +90,7 @@ public class BaseTimerManager : MonoBehaviour
 
 	public void Check()
 	{
-		for (int i = 0; i < mManagedTimers.Count; i++)
+		for (int i = mManagedTimers.Count - 1; i >= 0; i--)
 		{
 			if (mManagedTimers[i].IsExpiredWhenOffline())
 			{

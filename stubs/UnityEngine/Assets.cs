@@ -8,13 +8,13 @@ using System.Text;
 
 namespace UnityEngine
 {
-	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+	public enum TextureFormat { RGB24 = 3, RGBA32 = 4 }
 
 	public class Texture : Object
 	{
 		internal int mWidth, mHeight;
-		public virtual int width { get { return mWidth; } set { mWidth = value; } }
-		public virtual int height { get { return mHeight; } set { mHeight = value; } }
+		public int width { get { return mWidth; } }
+		public int height { get { return mHeight; } }
 	}
 
 	public class Texture2D : Texture
@@ -28,8 +28,6 @@ namespace UnityEngine
 			mHeight = height;
 			mFormat = textureFormat;
 		}
-
-		public TextureFormat format { get { return mFormat; } }
 
 		// Nothing is rendered, so the screen reads as blank pixels.
 		public void ReadPixels(Rect source, int destX, int destY) { }
@@ -94,52 +92,31 @@ namespace UnityEngine
 	public class Sprite : Object
 	{
 		public Texture2D texture { get; internal set; }
-		public Rect rect { get; internal set; }
-
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
-		{
-			return new Sprite { texture = texture, rect = rect, mName = texture.name };
-		}
 	}
 
 	public class Material : Object
 	{
-		public Color color = Color.white;
 		public Texture mainTexture;
 
 		internal Material() { }
-		public Material(Material source)
-		{
-			mName = source.mName;
-			color = source.color;
-			mainTexture = source.mainTexture;
-		}
 	}
 
-	public class AudioClip : Object
-	{
-		public float length { get; internal set; }
-	}
+	public class AudioClip : Object { }
 
 	// Sound is not played; the source keeps its state as Unity reports it.
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
 		public float volume = 1f;
-		public bool mute, loop;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = clip != null; }
 		public void Stop() { isPlaying = false; }
-		public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { }
 	}
 
 	public class Renderer : Component
 	{
 		Material mMaterial;
-		public bool enabled = true;
 		public Material material { get { return mMaterial ?? (mMaterial = new Material { mName = "Default-Material" }); } set { mMaterial = value; } }
-		public Material sharedMaterial { get { return material; } set { material = value; } }
-		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
 	}
 
 	public class MeshRenderer : Renderer { }
@@ -147,7 +124,6 @@ namespace UnityEngine
 	public class SpriteRenderer : Renderer
 	{
 		public Sprite sprite;
-		public Color color = Color.white;
 	}
 
 	public class Animator : Behaviour
@@ -161,7 +137,7 @@ namespace UnityEngine
 				if (e.trigger == name)
 				{
 					string message = e.message;
-					EngineHost.AddTimer(this, null, e.seconds, () =>
+					EngineHost.AddTimer(this, e.seconds, () =>
 					{
 						if (isActiveAndEnabled)
 							mGo.SendMessage(message);
@@ -170,43 +146,27 @@ namespace UnityEngine
 		}
 
 		// Back to the default state: pending events of earlier triggers are dropped.
-		public void Rebind() { EngineHost.CancelTimers(this, null); }
+		public void Rebind() { EngineHost.CancelTimers(this); }
 	}
 
-	// A perspective (or orthographic) camera looking along its transform's forward axis.
+	// A perspective camera looking along its transform's forward axis (vertical field of view).
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60f, orthographicSize = 5f;
-		public bool orthographic;
+		public float fieldOfView = 60f;
 
-		public static Camera main
-		{
-			get
-			{
-				foreach (GameObject root in EngineHost.RootObjects())
-					foreach (Camera c in root.GetComponentsInChildren<Camera>())
-						if (c.enabled && c.CompareTag("MainCamera"))
-							return c;
-				return null;
-			}
-		}
-
-		float Half { get { return orthographic ? orthographicSize : Mathf.Tan(fieldOfView * Mathf.Deg2Rad / 2); } }
+		float Half { get { return (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2); } }
 
 		public Vector3 WorldToScreenPoint(Vector3 position)
 		{
 			Vector3 p = Quaternion.Inverse(transform.rotation) * (position - transform.position);
-			float k = Screen.height / 2f / Half / (orthographic || p.z == 0 ? 1 : p.z);
+			float k = Screen.height / 2f / Half / (p.z == 0 ? 1 : p.z);
 			return new Vector3(Screen.width / 2f + p.x * k, Screen.height / 2f + p.y * k, p.z);
 		}
 
 		public Ray ScreenPointToRay(Vector3 pos)
 		{
 			float k = Half / (Screen.height / 2f);
-			Vector3 d = new Vector3((pos.x - Screen.width / 2f) * k, (pos.y - Screen.height / 2f) * k, 1);
-			if (orthographic)
-				return new Ray(transform.position + transform.rotation * new Vector3(d.x, d.y, 0), transform.forward);
-			return new Ray(transform.position, transform.rotation * d);
+			return new Ray(transform.position, transform.rotation * new Vector3((pos.x - Screen.width / 2f) * k, (pos.y - Screen.height / 2f) * k, 1));
 		}
 	}
 

@@ -30,10 +30,10 @@ namespace UnityEngine
 		public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
 		public override string ToString() { return mDestroyed ? "null" : name + " (" + GetType().FullName + ")"; }
 
-		public static void Destroy(Object obj, float t = 0f)
+		public static void Destroy(Object obj)
 		{
 			if (obj != null)
-				EngineHost.QueueDestroy(obj, t);
+				EngineHost.QueueDestroy(obj);
 		}
 
 		public static void DontDestroyOnLoad(Object target)
@@ -43,29 +43,13 @@ namespace UnityEngine
 				go.transform.root.gameObject.mKeep = true;
 		}
 
-		public static Object Instantiate(Object original) { return EngineHost.Clone(original, null, false, default, default); }
-		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object
-		{
-			return (T)EngineHost.Clone(original, parent, false, default, default);
-		}
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-		{
-			return (T)EngineHost.Clone(original, null, true, position, rotation);
-		}
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-		{
-			return (T)EngineHost.Clone(original, parent, true, position, rotation);
-		}
+		public static T Instantiate<T>(T original) where T : Object { return (T)EngineHost.Clone(original); }
 	}
 
 	public sealed class GameObject : Object
 	{
 		internal readonly List<Component> mComps = new List<Component>();
 		internal bool mActive = true, mAsset, mKeep;
-
-		public string tag = "Untagged";
-		public int layer;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params Type[] components) : this(name, typeof(Transform))
@@ -103,8 +87,6 @@ namespace UnityEngine
 			mActive = value;
 			EngineHost.SyncTree(this);
 		}
-
-		public bool CompareTag(string t) { return tag == t; }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type)
@@ -150,7 +132,7 @@ namespace UnityEngine
 			bool found = false;
 			if (activeInHierarchy)
 				foreach (MonoBehaviour m in GetComponents<MonoBehaviour>())
-					found |= m.Call(methodName, value, value != null) != null;
+					found |= m.Call(methodName, value) != null;
 			if (!found)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
@@ -162,11 +144,7 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return mGo; } }
 		public Transform transform { get { return mGo.transform; } }
-		public string tag { get { return mGo.tag; } set { mGo.tag = value; } }
-		public bool CompareTag(string t) { return mGo.tag == t; }
 		public T GetComponent<T>() { return mGo.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return mGo.GetComponent(type); }
-		public T[] GetComponents<T>() { return mGo.GetComponents<T>(); }
 		public T GetComponentInChildren<T>(bool includeInactive = false) { return mGo.GetComponentInChildren<T>(includeInactive); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return mGo.GetComponentsInChildren<T>(includeInactive); }
 		public void SendMessage(string methodName, object value = null) { mGo.SendMessage(methodName, value); }
@@ -235,7 +213,7 @@ namespace UnityEngine
 		}
 
 		// Calls a message by name (private ones too); returns null if there is none. Exceptions are logged.
-		internal object Call(string name, object arg = null, bool hasArg = false)
+		internal object Call(string name, object arg = null)
 		{
 			MethodInfo mi = Find(GetType(), name);
 			if (mi == null)
@@ -253,30 +231,13 @@ namespace UnityEngine
 			return mi;
 		}
 
-		public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.StartRoutine(this, routine, null); }
-		public Coroutine StartCoroutine(string methodName, object value = null)
-		{
-			MethodInfo mi = Find(GetType(), methodName);
-			if (mi == null || !(mi.Invoke(this, mi.GetParameters().Length == 0 ? null : new[] { value }) is IEnumerator e))
-			{
-				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
-				return null;
-			}
-			return EngineHost.StartRoutine(this, e, methodName);
-		}
-		public void StopCoroutine(IEnumerator routine) { EngineHost.StopRoutines(this, r => r.mIt == routine); }
-		public void StopCoroutine(Coroutine routine) { EngineHost.StopRoutines(this, r => r == routine); }
-		public void StopCoroutine(string methodName) { EngineHost.StopRoutines(this, r => r.mName == methodName); }
+		public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.StartRoutine(this, routine); }
+		// The coroutines of the iterator method of that name.
+		public void StopCoroutine(string methodName) { EngineHost.StopRoutines(this, r => r.mIt.GetType().Name.StartsWith("<" + methodName + ">")); }
 		public void StopAllCoroutines() { EngineHost.StopRoutines(this, null); }
 
-		public void Invoke(string methodName, float time)
-		{
-			EngineHost.AddTimer(this, methodName, time, () => Call(methodName));
-		}
-		public void CancelInvoke() { EngineHost.CancelTimers(this, null); }
-		public void CancelInvoke(string methodName) { EngineHost.CancelTimers(this, methodName); }
-		public bool IsInvoking() { return EngineHost.HasTimer(this, null); }
-		public bool IsInvoking(string methodName) { return EngineHost.HasTimer(this, methodName); }
+		public void Invoke(string methodName, float time) { EngineHost.AddTimer(this, time, () => Call(methodName)); }
+		public void CancelInvoke() { EngineHost.CancelTimers(this); }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -288,10 +249,7 @@ namespace UnityEngine
 		public Quaternion localRotation { get; set; } = Quaternion.identity;
 		public Vector3 localScale { get; set; } = Vector3.one;
 
-		public Transform parent { get { return mParent; } set { SetParent(value); } }
 		public Transform root { get { return mParent == null ? this : mParent.root; } }
-		public int childCount { get { return mChildren.Count; } }
-		public Transform GetChild(int index) { return mChildren[index]; }
 		public IEnumerator GetEnumerator() { return mChildren.ToList().GetEnumerator(); }
 
 		public void SetParent(Transform p) { SetParent(p, true); }
@@ -328,12 +286,8 @@ namespace UnityEngine
 			get { return mParent == null ? localRotation : mParent.rotation * localRotation; }
 			set { localRotation = mParent == null ? value : Quaternion.Inverse(mParent.rotation) * value; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return mParent == null ? localScale : Vector3.Scale(mParent.lossyScale, localScale); } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 		public Vector3 InverseTransformPoint(Vector3 p)
@@ -341,22 +295,11 @@ namespace UnityEngine
 			Vector3 s = lossyScale, v = Quaternion.Inverse(rotation) * (p - position);
 			return new Vector3(Div(v.x, s.x), Div(v.y, s.y), Div(v.z, s.z));
 		}
-		public void Translate(Vector3 translation) { localPosition += translation; }
 		public void RotateAround(Vector3 point, Vector3 axis, float angle)
 		{
 			Quaternion q = Quaternion.AngleAxis(angle, axis);
 			position = point + q * (position - point);
 			rotation = q * rotation;
-		}
-		public void LookAt(Vector3 worldPosition) { rotation = Quaternion.LookRotation(worldPosition - position); }
-		public void LookAt(Transform target) { LookAt(target.position); }
-		public Transform Find(string n)
-		{
-			Transform t = this;
-			foreach (string part in n.Split('/'))
-				if ((t = t?.mChildren.FirstOrDefault(c => c.name == part)) == null)
-					return null;
-			return t;
 		}
 	}
 
@@ -396,20 +339,12 @@ namespace UnityEngine
 		public override bool keepWaiting { get { return !mPredicate(); } }
 	}
 
-	public sealed class WaitWhile : CustomYieldInstruction
-	{
-		readonly Func<bool> mPredicate;
-		public WaitWhile(Func<bool> predicate) { mPredicate = predicate; }
-		public override bool keepWaiting { get { return mPredicate(); } }
-	}
-
 	// A running coroutine: what it waits for is kept here and checked by the frame loop.
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal enum Wait { Frame, Seconds, Fixed, EndOfFrame, Custom, Child }
 		internal MonoBehaviour mOwner;
 		internal IEnumerator mIt;
-		internal string mName;
 		internal Wait mWait;
 		internal double mDue;
 		internal long mMark;
@@ -422,7 +357,6 @@ namespace UnityEngine
 	{
 		static void Print(string s) { Console.WriteLine("log: " + (s ?? "Null").Replace("\r", "").Replace('\n', ' ')); }
 		public static void Log(object message) { Print(message?.ToString()); }
-		public static void LogWarning(object message) { Print("Warning: " + message); }
 		public static void LogError(object message) { Print("Error: " + message); }
 		public static void LogException(Exception e)
 		{
@@ -436,7 +370,6 @@ namespace UnityEngine
 		public static float time { get { return (float)(EngineHost.sInFixed ? EngineHost.sFixedTime : EngineHost.sTime); } }
 		public static float deltaTime { get { return EngineHost.sInFixed ? fixedDeltaTime : EngineHost.FrameStep; } }
 		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static int frameCount { get { return EngineHost.sFrame; } }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]

@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 
@@ -39,8 +38,8 @@ namespace UnityEngine
 		static readonly List<GameObject> sObjects = new List<GameObject>();
 		static readonly List<MonoBehaviour> sBehaviours = new List<MonoBehaviour>();
 		static readonly List<Coroutine> sRoutines = new List<Coroutine>();
-		static readonly List<(Component owner, string name, double due, Action act)> sTimers = new List<(Component, string, double, Action)>();
-		static readonly List<(Object obj, double due)> sDestroy = new List<(Object, double)>();
+		static readonly List<(Component owner, double due, Action act)> sTimers = new List<(Component, double, Action)>();
+		static readonly List<Object> sDestroy = new List<Object>();
 
 		public static void RegisterScene(int buildIndex, string name, Action build) { sScenes.Add((buildIndex, name, build)); }
 		public static void RegisterPrefab(string resourcePath, GameObject prefab)
@@ -71,7 +70,7 @@ namespace UnityEngine
 		{
 			foreach (MonoBehaviour b in Live())
 				if (b.mGo.activeInHierarchy && !b.mDestroyed)
-					b.Call(message, arg, arg != null);
+					b.Call(message, arg);
 		}
 
 		public static void ResetState()
@@ -89,6 +88,8 @@ namespace UnityEngine
 			sPendingScene = null;
 			sActive = new Scene(-1, "");
 			sHold = sFrame = 0;
+			sMainThread = -1;
+			Time.fixedDeltaTime = 0.02f;
 			sTime = sFixedTime = 0;
 			sFixedCount = 0;
 			QuitRequested = false;
@@ -153,8 +154,8 @@ namespace UnityEngine
 			List<Object> dead;
 			lock (Sync)
 			{
-				dead = sDestroy.Where(d => d.due <= sTime + 1e-6).Select(d => d.obj).ToList();
-				sDestroy.RemoveAll(d => d.due <= sTime + 1e-6);
+				dead = sDestroy.ToList();
+				sDestroy.Clear();
 			}
 			dead.ForEach(DestroyNow);
 			sFrame++;
@@ -226,7 +227,7 @@ namespace UnityEngine
 				CollectTree(c.mGo, list);
 		}
 
-		internal static void QueueDestroy(Object obj, float t) { lock (Sync) sDestroy.Add((obj, sTime + t)); }
+		internal static void QueueDestroy(Object obj) { lock (Sync) sDestroy.Add(obj); }
 
 		internal static void DestroyNow(Object obj)
 		{
@@ -293,7 +294,7 @@ namespace UnityEngine
 
 		// ---- Instantiate: copy the hierarchy, then remap references that point inside it ----
 
-		internal static Object Clone(Object original, Transform parent, bool place, Vector3 pos, Quaternion rot)
+		internal static Object Clone(Object original)
 		{
 			GameObject src = original is Component oc ? oc.gameObject : original as GameObject;
 			if (src == null)
@@ -308,13 +309,6 @@ namespace UnityEngine
 					if (kv.Key is Component c)
 						CopyFields(c, (Component)kv.Value, map);
 				copy.mName = src.mName + "(Clone)";
-				if (parent != null)
-					copy.transform.SetParent(parent, place);
-				if (place)
-				{
-					copy.transform.position = pos;
-					copy.transform.rotation = rot;
-				}
 			}
 			finally
 			{
@@ -328,8 +322,6 @@ namespace UnityEngine
 		{
 			GameObject go = new GameObject(src.mName, src.transform.GetType());
 			go.mActive = src.mActive;
-			go.tag = src.tag;
-			go.layer = src.layer;
 			map[src] = go;
 			map[src.transform] = go.transform;
 			foreach (Component c in src.mComps.Skip(1).ToList())
@@ -358,8 +350,8 @@ namespace UnityEngine
 			if (v is UnityEventBase e)
 			{
 				UnityEventBase ne = (UnityEventBase)Activator.CreateInstance(e.GetType(), true);
-				foreach (Delegate d in e.mCalls)
-					ne.mCalls.Add(d.Target != null && map.TryGetValue(d.Target, out object nt) ? Delegate.CreateDelegate(d.GetType(), nt, d.Method) : d);
+				foreach (UnityAction d in e.mCalls)
+					ne.mCalls.Add(d.Target != null && map.TryGetValue(d.Target, out object nt) ? (UnityAction)Delegate.CreateDelegate(typeof(UnityAction), nt, d.Method) : d);
 				return ne;
 			}
 			if (v is Array a)
@@ -416,14 +408,14 @@ namespace UnityEngine
 
 		// ---- coroutines ----
 
-		internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator it, string name)
+		internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator it)
 		{
 			if (!owner.mGo.activeInHierarchy)
 			{
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			Coroutine r = new Coroutine { mOwner = owner, mIt = it, mName = name, mMark = -1 };
+			Coroutine r = new Coroutine { mOwner = owner, mIt = it, mMark = -1 };
 			lock (Sync)
 				sRoutines.Add(r);
 			if (Environment.CurrentManagedThreadId == sMainThread || sMainThread == -1)
@@ -544,27 +536,21 @@ namespace UnityEngine
 
 		// ---- Invoke and animation-event timers (game time) ----
 
-		internal static void AddTimer(Component owner, string name, float delay, Action act)
+		internal static void AddTimer(Component owner, float delay, Action act)
 		{
 			lock (Sync)
-				sTimers.Add((owner, name, sTime + delay, act));
+				sTimers.Add((owner, sTime + delay, act));
 		}
 
-		internal static void CancelTimers(Component owner, string name)
+		internal static void CancelTimers(Component owner)
 		{
 			lock (Sync)
-				sTimers.RemoveAll(t => t.owner == owner && (name == null || t.name == name));
-		}
-
-		internal static bool HasTimer(Component owner, string name)
-		{
-			lock (Sync)
-				return sTimers.Any(t => t.owner == owner && (name == null || t.name == name));
+				sTimers.RemoveAll(t => t.owner == owner);
 		}
 
 		static void RunTimers()
 		{
-			List<(Component owner, string name, double due, Action act)> due;
+			List<(Component owner, double due, Action act)> due;
 			lock (Sync)
 			{
 				due = sTimers.Where(t => t.due <= sTime + 1e-6).ToList();

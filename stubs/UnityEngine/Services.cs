@@ -41,7 +41,6 @@ namespace UnityEngine
 		public static float GetFloat(string key, float defaultValue = 0f) { string v = Get(key, "float"); return v == null ? defaultValue : float.Parse(v, System.Globalization.CultureInfo.InvariantCulture); }
 		public static string GetString(string key, string defaultValue = "") { return Get(key, "string") ?? defaultValue; }
 		public static bool HasKey(string key) { lock (typeof(PlayerPrefs)) return Data.ContainsKey(key); }
-		public static void DeleteKey(string key) { lock (typeof(PlayerPrefs)) Data.Remove(key); }
 		public static void DeleteAll() { lock (typeof(PlayerPrefs)) Data.Clear(); }
 
 		public static void Save()
@@ -64,21 +63,14 @@ namespace UnityEngine
 		{
 			if (typeof(AudioClip).IsAssignableFrom(t)) return new[] { ".wav", ".mp3", ".ogg" };
 			if (typeof(Material).IsAssignableFrom(t)) return new[] { ".mat" };
-			if (typeof(Sprite).IsAssignableFrom(t) || typeof(Texture).IsAssignableFrom(t)) return new[] { ".png", ".jpg" };
-			return new[] { ".png", ".jpg", ".wav", ".mp3", ".ogg", ".mat" };
+			return new[] { ".png", ".jpg" };
 		}
 
 		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
-		public static Object Load(string path) { return Load(path, typeof(Object)); }
-		public static Object Load(string path, Type systemTypeInstance)
+		static Object Load(string path, Type systemTypeInstance)
 		{
-			if (typeof(GameObject).IsAssignableFrom(systemTypeInstance) || systemTypeInstance == typeof(Object))
-			{
-				if (EngineHost.sPrefabs.TryGetValue(path, out GameObject prefab))
-					return prefab;
-				if (systemTypeInstance != typeof(Object))
-					return null;
-			}
+			if (systemTypeInstance == typeof(GameObject))
+				return EngineHost.sPrefabs.TryGetValue(path, out GameObject prefab) ? prefab : null;
 			string dir = Path.Combine(EngineHost.ResourcesRoot ?? "", Path.GetDirectoryName(path) ?? "");
 			string file = !Directory.Exists(dir) ? null : Directory.GetFiles(dir).OrderBy(f => f, StringComparer.Ordinal)
 				.FirstOrDefault(f => Match(f, Path.GetFileName(path), systemTypeInstance));
@@ -106,9 +98,7 @@ namespace UnityEngine
 
 		static Object Asset(string file, Type t)
 		{
-			string ext = Path.GetExtension(file).ToLowerInvariant(), name = Path.GetFileNameWithoutExtension(file);
-			if (t == typeof(Object) || t == typeof(Texture))
-				t = ext == ".mat" ? typeof(Material) : ext == ".png" || ext == ".jpg" ? typeof(Sprite) : typeof(AudioClip);
+			string name = Path.GetFileNameWithoutExtension(file);
 			string key = file + "|" + t.Name;
 			lock (sCache)
 			{
@@ -118,7 +108,7 @@ namespace UnityEngine
 				if (t == typeof(Material))
 					o = new Material();
 				else if (t == typeof(AudioClip))
-					o = new AudioClip { length = WavLength(file) };
+					o = new AudioClip();
 				else
 				{
 					byte[] head = new byte[24];
@@ -126,7 +116,7 @@ namespace UnityEngine
 						fs.ReadAtLeast(head, 24, false);
 					bool png = head[1] == 'P' && head[2] == 'N' && head[3] == 'G';
 					Texture2D tex = new Texture2D(png ? BigEndian(head, 16) : 1, png ? BigEndian(head, 20) : 1) { mName = name };
-					o = t == typeof(Texture2D) ? tex : Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
+					o = t == typeof(Texture2D) ? tex : new Sprite { texture = tex };
 				}
 				o.mName = name;
 				return sCache[key] = o;
@@ -134,41 +124,30 @@ namespace UnityEngine
 		}
 
 		static int BigEndian(byte[] b, int at) { return b[at] << 24 | b[at + 1] << 16 | b[at + 2] << 8 | b[at + 3]; }
-
-		static float WavLength(string file)
-		{
-			byte[] b = File.ReadAllBytes(file);
-			int byteRate = b.Length >= 44 ? BitConverter.ToInt32(b, 28) : 0;
-			return byteRate > 0 ? (b.Length - 44) / (float)byteRate : 0;
-		}
 	}
 
-	public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, Menu = 319 }
+	public enum KeyCode { None = 0, Escape = 27 }
 
 	public enum LocationServiceStatus { Stopped, Initializing, Running, Failed }
 
 	public struct LocationInfo
 	{
-		public float latitude, longitude, altitude, horizontalAccuracy;
-		public double timestamp;
+		public float latitude, longitude;
 	}
 
 	// The phone's location service: runs when started with location switched on in the phone.
 	public class LocationService
 	{
 		bool mStarted;
-		public bool isEnabledByUser { get { return EngineHost.LocationEnabled; } }
 		public LocationServiceStatus status
 		{
 			get { return !mStarted ? LocationServiceStatus.Stopped : EngineHost.LocationEnabled ? LocationServiceStatus.Running : LocationServiceStatus.Failed; }
 		}
 		public LocationInfo lastData
 		{
-			get { return new LocationInfo { latitude = EngineHost.sLat, longitude = EngineHost.sLon, horizontalAccuracy = 5, timestamp = (DateTime.UtcNow - DateTime.UnixEpoch).TotalSeconds }; }
+			get { return new LocationInfo { latitude = EngineHost.sLat, longitude = EngineHost.sLon }; }
 		}
-		public void Start() { mStarted = true; }
 		public void Start(float desiredAccuracyInMeters) { mStarted = true; }
-		public void Start(float desiredAccuracyInMeters, float updateDistanceInMeters) { mStarted = true; }
 		public void Stop() { mStarted = false; }
 	}
 
@@ -186,7 +165,6 @@ namespace UnityEngine
 		public static Gyroscope gyro = new Gyroscope();
 		public static Vector3 mousePosition { get { return EngineHost.MousePosition; } }
 		public static bool GetKeyUp(KeyCode key) { lock (EngineHost.Sync) return EngineHost.sKeys.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return GetKeyUp(key); }
 	}
 
 	public enum SystemLanguage

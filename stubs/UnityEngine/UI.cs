@@ -2,55 +2,41 @@
 // Nothing is drawn: the components keep what the game sets so a host can read the screen.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine.Events;
-using UnityEngine.EventSystems;
 
 namespace UnityEngine.Events
 {
 	public delegate void UnityAction();
-	public delegate void UnityAction<T0>(T0 arg0);
 
 	public abstract class UnityEventBase
 	{
-		internal readonly List<Delegate> mCalls = new List<Delegate>();
+		internal readonly List<UnityAction> mCalls = new List<UnityAction>();
 
 		public void RemoveAllListeners() { lock (mCalls) mCalls.Clear(); }
-
-		// Like the event system, a listener's exception is logged and the others still run.
-		internal void Fire(params object[] args)
-		{
-			Delegate[] calls;
-			lock (mCalls)
-				calls = mCalls.ToArray();
-			foreach (Delegate d in calls)
-			{
-				try
-				{
-					d.DynamicInvoke(args);
-				}
-				catch (System.Reflection.TargetInvocationException e)
-				{
-					Debug.LogException(e.InnerException ?? e);
-				}
-			}
-		}
-		internal void Add(Delegate d) { lock (mCalls) mCalls.Add(d); }
-		internal void Remove(Delegate d) { lock (mCalls) mCalls.Remove(d); }
 	}
 
 	public class UnityEvent : UnityEventBase
 	{
-		public void AddListener(UnityAction call) { Add(call); }
-		public void RemoveListener(UnityAction call) { Remove(call); }
-		public void Invoke() { Fire(); }
-	}
+		public void AddListener(UnityAction call) { lock (mCalls) mCalls.Add(call); }
 
-	public abstract class UnityEvent<T0> : UnityEventBase
-	{
-		public void AddListener(UnityAction<T0> call) { Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { Remove(call); }
-		public void Invoke(T0 arg0) { Fire(arg0); }
+		// Like the event system, a listener's exception is logged and the others still run.
+		public void Invoke()
+		{
+			UnityAction[] calls;
+			lock (mCalls)
+				calls = mCalls.ToArray();
+			foreach (UnityAction call in calls)
+			{
+				try
+				{
+					call();
+				}
+				catch (Exception e)
+				{
+					Debug.LogException(e);
+				}
+			}
+		}
 	}
 }
 
@@ -61,10 +47,7 @@ namespace UnityEngine.EventSystems
 	public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
 	public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
 
-	public class EventSystem : MonoBehaviour
-	{
-		public static EventSystem current { get; set; }
-	}
+	public class EventSystem : MonoBehaviour { }
 
 	public class BaseEventData
 	{
@@ -92,7 +75,6 @@ namespace UnityEngine.UI
 			get { return mMaterial ?? (mMaterial = new Material { mName = "Default UI Material" }); }
 			set { mMaterial = value; }
 		}
-		public RectTransform rectTransform { get { return transform as RectTransform; } }
 	}
 
 	public abstract class MaskableGraphic : Graphic { }
@@ -101,65 +83,36 @@ namespace UnityEngine.UI
 	{
 		string mText = "";
 		public virtual string text { get { return mText; } set { mText = value ?? ""; } }
-		public int fontSize = 14;
 	}
 
 	public class Image : MaskableGraphic
 	{
-		public enum Type { Simple, Sliced, Tiled, Filled }
-
 		float mFill = 1f;
 		public Sprite sprite;
-		public Type type;
 		public float fillAmount { get { return mFill; } set { mFill = Mathf.Clamp01(value); } }
 	}
 
 	public class Selectable : MonoBehaviour
 	{
-		bool mInteractable = true;
-		public Graphic targetGraphic;
+		Graphic mTargetGraphic;
+		public bool interactable = true;
 
-		public bool interactable { get { return mInteractable; } set { mInteractable = value; } }
-		public Image image { get { return (targetGraphic ?? GetComponent<Image>()) as Image; } set { targetGraphic = value; } }
-		public virtual bool IsInteractable() { return mInteractable; }
+		// The button's picture: the graphic it was given, else the Image beside it.
+		public Image image { get { return (mTargetGraphic ?? GetComponent<Image>()) as Image; } set { mTargetGraphic = value; } }
 	}
 
-	public class Button : Selectable, IPointerClickHandler
+	public class Button : Selectable
 	{
 		public class ButtonClickedEvent : UnityEvent { }
 
 		ButtonClickedEvent mOnClick = new ButtonClickedEvent();
 		public ButtonClickedEvent onClick { get { return mOnClick; } set { mOnClick = value; } }
-
-		// A tap on the button: only an active, enabled, interactable button reacts.
-		public virtual void OnPointerClick(PointerEventData eventData)
-		{
-			if (isActiveAndEnabled && IsInteractable())
-				onClick.Invoke();
-		}
 	}
 
 	public class InputField : Selectable
 	{
-		public class SubmitEvent : UnityEvent<string> { }
-		public class OnChangeEvent : UnityEvent<string> { }
-
 		string mText = "";
-		public SubmitEvent onEndEdit = new SubmitEvent();
-		public OnChangeEvent onValueChanged = new OnChangeEvent();
-
-		public string text
-		{
-			get { return mText; }
-			set
-			{
-				string v = value ?? "";
-				if (v == mText)
-					return;
-				mText = v;
-				onValueChanged.Invoke(v);
-			}
-		}
+		public string text { get { return mText; } set { mText = value ?? ""; } }
 	}
 
 	public class GridLayoutGroup : MonoBehaviour
