@@ -63,7 +63,6 @@ public static class MapScene
 
 		// ---- catch view ----
 		GameObject game = Go("CatchView", root);
-		GameController gc = game.AddComponent<GameController>();
 		game.AddComponent<BackTracker>();
 		GameViewController gvc = game.AddComponent<GameViewController>();
 		GameObject gameCamera = Go("GameCamera", game);
@@ -90,14 +89,16 @@ public static class MapScene
 		thrower.highBounds = new Vector3(30, 40, 40);
 		VRController vr = Add<VRController>(game, "VRObjectsTrans", new[] { scene.transform });
 		GameObject sky = Go("Sky", catchUi);
+		// added after ObjectCatchController: its Start subscribes to the sphere's return first, so a sphere back while tracked is a miss
+		GameController gc = game.AddComponent<GameController>();
 		Set(gc, "vrController", vr, "imageCamera", picture, "objectRoatator", Add<AnimateObjectRotator>(game, "animObject", Rect(sky), "vrCam", vr));
 
 		Text time = Txt(catchUi, "Time");
 		Text sphereCount = Txt(catchUi, "Spheres");
 		Button back = Btn(catchUi, "Back", null, gvc.OnUIBackButtonClick);
 		BallSwitchController bsc = Add<BallSwitchController>(game, "pull", balls);
-		bsc.leftButton = Btn(catchUi, "PrevSphere", null, bsc.SelectPrev).gameObject;
-		bsc.rightButton = Btn(catchUi, "NextSphere", null, bsc.SelectNext).gameObject;
+		bsc.leftButton = Btn(catchUi, "PrevSphere", null, bsc.SelectPrev, bsc.CheckEnabledBalls).gameObject;
+		bsc.rightButton = Btn(catchUi, "NextSphere", null, bsc.SelectNext, bsc.CheckEnabledBalls).gameObject;
 		bsc.HideButtons();
 		Button add = Btn(catchUi, "AddSpheres", "buy_balls", gvc.ClickAddBallButton);
 		add.gameObject.SetActive(false);
