@@ -34,7 +34,10 @@ public static class PlayerMenuScene
 		foreach (KeyValuePair<int, string> p in StaticData.PurchasesId)
 		{
 			int id = p.Key;
-			if (id != (int)StorePositionID.FREE_COINS)
+			// no-ads has no detail picture: its button buys straight away, as the menu's does
+			if (id == (int)StorePositionID.NO_ADS)
+				Btn(v.storePanel, p.Value, null, () => ShopController.GetInstance().MakePurchase(p.Value));
+			else if (id != (int)StorePositionID.FREE_COINS)
 				Btn(v.storePanel, p.Value, null, () => v.ShowItemDetailWindow(id));
 		}
 		Btn(v.storePanel, "Back", null, v.ShowMenuPanel);
