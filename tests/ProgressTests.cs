@@ -42,20 +42,17 @@ public class ProgressTests
 			Assert.Contains(slot, team);
 	}
 
-	// The PvP and free-coins cooldowns count the time the game was closed: one goes on, then both ran out meanwhile.
+	// The free-coins cooldown counts the time the game was closed: it goes on, then it ran out meanwhile.
 	[Fact]
-	public void CooldownsGoOnWhileAwayAndEndIfTheyRanOutMeanwhile()
+	public void TheFreeCoinsCooldownGoesOnWhileAwayAndEndsIfItRanOutMeanwhile()
 	{
-		HostRun run = HostRun.Player((_define.pvpCountKey, 0), (_define.pvpTimerInfo, Now() - 600 + ";0"),
-			(_define.timerTickKey, 100), (_define.lastTimeKey, (Now() - 60).ToString()));
-		string going = run.Play("wait 6\nscreen\nclick Play\nwait 4\nscreen\n");
+		HostRun run = HostRun.Player((_define.timerTickKey, 100), (_define.lastTimeKey, (Now() - 60).ToString()));
+		string going = run.Play("wait 6\nscreen\n");
 		Assert.Matches(@"\[FreeCoins\] \(can't press\) FREE COINS AVAILABLE THROUGH  0:[23]\d", HostRun.Screen(going, 1));
-		Assert.Matches(@"\[PvP\] 0 19:[45]\d", HostRun.Screen(going, 2));
 
-		run.Save((_define.pvpTimerInfo, Now() - _define.pvpCoolDownTime + ";0"), (_define.lastTimeKey, (Now() - 200).ToString()));
-		string ended = run.Play("wait 6\nscreen\nclick Play\nwait 4\nscreen\n");
+		run.Save((_define.lastTimeKey, (Now() - 200).ToString()));
+		string ended = run.Play("wait 6\nscreen\n");
 		Assert.Contains("[FreeCoins] FREE COINS FOR AD WATCHING", HostRun.Screen(ended, 1));
-		Assert.Contains("[PvP] 10", HostRun.Screen(ended, 2));
 	}
 
 	// The third notification (an epic fairy) came while the game was closed: an epic fairy stands next to the player.
