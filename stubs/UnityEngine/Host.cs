@@ -21,8 +21,6 @@ namespace UnityEngine
 		public static Vector3 MousePosition;
 		public static bool LocationEnabled = true;
 		public static int ScreenWidth = 1080, ScreenHeight = 1920;
-		public static readonly List<string> OpenedUrls = new List<string>();
-
 		internal static readonly object Sync = new object();
 		internal static int sHold, sFrame, sMainThread = -1;
 		internal static double sTime, sFixedTime;
@@ -64,8 +62,6 @@ namespace UnityEngine
 		}
 
 		// Sends OnApplicationPause(paused) to every live behaviour, as the phone does when the app goes away and comes back.
-		public static void SetPaused(bool paused) { Broadcast("OnApplicationPause", paused); }
-
 		internal static void Broadcast(string message, object arg = null)
 		{
 			foreach (MonoBehaviour b in Live())
@@ -83,7 +79,7 @@ namespace UnityEngine
 					g.mComps.ForEach(c => c.mDestroyed = true);
 				}
 				sObjects.Clear(); sBehaviours.Clear(); sRoutines.Clear(); sTimers.Clear(); sDestroy.Clear();
-				sPrefabs.Clear(); sJava.Clear(); sScenes.Clear(); sKeys.Clear(); sKeysNext.Clear(); OpenedUrls.Clear();
+				sPrefabs.Clear(); sJava.Clear(); sScenes.Clear(); sKeys.Clear(); sKeysNext.Clear();
 			}
 			sPendingScene = null;
 			sActive = new Scene(-1, "");
