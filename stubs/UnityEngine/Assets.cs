@@ -13,8 +13,6 @@ namespace UnityEngine
 	public class Texture : Object
 	{
 		internal int mWidth, mHeight;
-		public int width { get { return mWidth; } }
-		public int height { get { return mHeight; } }
 	}
 
 	public class Texture2D : Texture
@@ -89,10 +87,7 @@ namespace UnityEngine
 		public void Stop() { isPlaying = false; }
 	}
 
-	public class Sprite : Object
-	{
-		public Texture2D texture { get; internal set; }
-	}
+	public class Sprite : Object { }
 
 	public class Material : Object
 	{

@@ -25,7 +25,6 @@ namespace UnityEngine
 			return an || bn ? an && bn : ReferenceEquals(a, b);
 		}
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
-		public static implicit operator bool(Object o) { return o != null; }
 		public override bool Equals(object o) { return ReferenceEquals(this, o); }
 		public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
 		public override string ToString() { return mDestroyed ? "null" : name + " (" + GetType().FullName + ")"; }
@@ -67,7 +66,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return (Transform)mComps[0]; } }
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return mActive; } }
 		public bool activeInHierarchy
 		{
@@ -367,7 +365,6 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		public static float time { get { return (float)(EngineHost.sInFixed ? EngineHost.sFixedTime : EngineHost.sTime); } }
 		public static float deltaTime { get { return EngineHost.sInFixed ? fixedDeltaTime : EngineHost.FrameStep; } }
 		public static float fixedDeltaTime { get; set; } = 0.02f;
 	}

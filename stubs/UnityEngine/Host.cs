@@ -102,13 +102,6 @@ namespace UnityEngine
 			Random.sRandom = new System.Random();
 		}
 
-		public static void Run(float seconds)
-		{
-			int n = (int)Math.Round(seconds / FrameStep);
-			for (int i = 0; i < n && !QuitRequested; i++)
-				Step();
-		}
-
 		// One frame: scene load, Start, FixedUpdate steps, Update, coroutines and timers, LateUpdate, end of frame.
 		public static void Step()
 		{

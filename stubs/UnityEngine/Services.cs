@@ -116,7 +116,7 @@ namespace UnityEngine
 						fs.ReadAtLeast(head, 24, false);
 					bool png = head[1] == 'P' && head[2] == 'N' && head[3] == 'G';
 					Texture2D tex = new Texture2D(png ? BigEndian(head, 16) : 1, png ? BigEndian(head, 20) : 1) { mName = name };
-					o = t == typeof(Texture2D) ? tex : new Sprite { texture = tex };
+					o = t == typeof(Texture2D) ? tex : new Sprite();
 				}
 				o.mName = name;
 				return sCache[key] = o;
@@ -126,9 +126,9 @@ namespace UnityEngine
 		static int BigEndian(byte[] b, int at) { return b[at] << 24 | b[at + 1] << 16 | b[at + 2] << 8 | b[at + 3]; }
 	}
 
-	public enum KeyCode { None = 0, Escape = 27 }
+	public enum KeyCode { Escape = 27 }
 
-	public enum LocationServiceStatus { Stopped, Initializing, Running, Failed }
+	public enum LocationServiceStatus { Stopped, Running, Failed }
 
 	public struct LocationInfo
 	{

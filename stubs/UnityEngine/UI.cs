@@ -73,7 +73,6 @@ namespace UnityEngine.UI
 		public virtual Material material
 		{
 			get { return mMaterial ?? (mMaterial = new Material { mName = "Default UI Material" }); }
-			set { mMaterial = value; }
 		}
 	}
 
@@ -106,7 +105,7 @@ namespace UnityEngine.UI
 		public class ButtonClickedEvent : UnityEvent { }
 
 		ButtonClickedEvent mOnClick = new ButtonClickedEvent();
-		public ButtonClickedEvent onClick { get { return mOnClick; } set { mOnClick = value; } }
+		public ButtonClickedEvent onClick { get { return mOnClick; } }
 	}
 
 	public class InputField : Selectable
