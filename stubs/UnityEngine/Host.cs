@@ -62,11 +62,11 @@ namespace UnityEngine
 		}
 
 		// Sends OnApplicationPause(paused) to every live behaviour, as the phone does when the app goes away and comes back.
-		internal static void Broadcast(string message, object arg = null)
+		internal static void Broadcast(string message)
 		{
 			foreach (MonoBehaviour b in Live())
 				if (b.mGo.activeInHierarchy && !b.mDestroyed)
-					b.Call(message, arg);
+					b.Call(message);
 		}
 
 		public static void ResetState()
