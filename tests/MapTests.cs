@@ -52,6 +52,15 @@ public class MapTests
 	}
 
 	[Fact]
+	public void ATileLaidAgainAfterTheMenuIsNotFilledTwiceWhenThePlayerComesBackToIt()
+	{
+		string output = HostRun.Player().Play(Map + "screen\nback\nwait 2\nclick Play\nwait 4\nscreen\ngps 55.7539 37.6233\nwait 2\nscreen\n"
+			+ "gps 55.7539 37.6208\nwait 2\nscreen\n");
+		Assert.Equal(Items(HostRun.Screen(output, 1)), Items(HostRun.Screen(output, 2)));
+		Assert.Equal(Items(HostRun.Screen(output, 3)), Items(HostRun.Screen(output, 4)));
+	}
+
+	[Fact]
 	public void ItemsPerTileFollowTheLevelCappedAtSixAndACoinGivesUpToHalfTheLevel()
 	{
 		HostRun run = HostRun.Player((_define.levelKey, 3));

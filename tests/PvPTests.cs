@@ -83,6 +83,21 @@ public class PvPTests
 		Assert.Contains("[PvP] 20\n", HostRun.Screen(run.Play(ToMap + "screen\n"), 1));
 	}
 
+	[Fact]
+	public void WithTheServerOutOfReachTheTeamCanStillBeChangedAndAnAIPlayerIsTheOpponent()
+	{
+		HostRun run = HostRun.Player((_define.playerCatsKey, "20:1;19:1;18:1;1:1"));
+		run.Env["PARSE_SERVER_URL"] = "http://127.0.0.1:9/parse/";
+		string output = run.Play(ToMap + "click PvP\nwait 1\nclick YouSlot1\nclick GABRIELLA\nclick YouSlot2\nclick TIFFANY\nclick YouSlot3\nclick CHICHI\nwait 1\n"
+			+ "click YouSlot3\nclick BELL\nwait 1\nclick Fight\nwait 2\nscreen\n");
+		string ai = HostRun.Screen(output, 1);
+		Assert.Contains("[YouSlot3] fairy BELL\n", ai);
+		Assert.Contains(StaticData.AINames, name => ai.Contains("Name: " + name + "\n"));
+		Assert.Contains("[Fight] MATCH!", ai);
+		Assert.DoesNotContain("Exception", output);
+		Assert.Null(run.Saved(_define.tokenKey));
+	}
+
 	static readonly HttpClient Cloud = new HttpClient { BaseAddress = new Uri(Environment.GetEnvironmentVariable("PARSE_SERVER_URL")) };
 
 	static PvPTests()

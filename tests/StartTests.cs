@@ -42,13 +42,14 @@ public class StartTests
 		Assert.Equal(3, offline.Split("> click Ok\nphone: opens the Wi-Fi settings").Length);
 
 		run.Env.Remove("TIME_SERVICE_URL");
-		string online = run.Play(Menu + "gps off\nclick Play\nscreen\nclick Ok\ngps on\nclick Play\nwait 2\nclick Back\nclick Play\nwait 2\nclick Back\nclick Play\nwait 2\nscreen\n");
+		string online = run.Play(Menu + "gps off\nclick Play\nscreen\nclick Ok\ngps on\nclick Play\nwait 2\nclick Back\nclick Play\nwait 2\nclick Back\nclick Play\nwait 2\nscreen\n"
+			+ "click Back\nclick Play\nwait 2\nclick Back\nclick Play\nwait 2\nclick Back\nclick Play\nwait 2\n");
 		Assert.Contains("dialog NoConnection\n  Text: TURN ON GPS TO PLAY THE GAME", HostRun.Screen(online, 1));
 		Assert.Contains("> click Ok\nphone: opens the location settings", online);
 		Assert.Contains("scene: Map", HostRun.Screen(online, 2));
 		Assert.Contains("[PlayerMenu]", HostRun.Screen(online, 2));
-		// the no-GPS try isn't counted; of the three that open the map, the third shows the interstitial
-		Assert.Equal(new[] { false, false, false, true }, online.Split("> click Play").Skip(1).Select(p => p.Split("\n> ")[0].Contains("interstitial")));
+		// the no-GPS try isn't counted; of the six that open the map, the third and the sixth show the interstitial
+		Assert.Equal(new[] { false, false, false, true, false, false, true }, online.Split("> click Play").Skip(1).Select(p => p.Split("\n> ")[0].Contains("interstitial")));
 	}
 
 	[Fact]
@@ -77,12 +78,15 @@ public class StartTests
 	{
 		HostRun run = HostRun.Player();
 		string output = run.Play(Menu + "click Play\nwait 2\ntap Cat_1\nwait 1\nscreen\nback\nscreen\n"
-			+ "click Play\ngps off\ngps 55.80 37.70\nwait 2\nback\nscreen\ngps on\nwait 2\nback\nscreen\nback\nscreen\n");
+			+ "click Play\ngps off\ngps 55.80 37.70\nwait 80\nback\nscreen\ngps on\nwait 2\nback\nscreen\nback\nscreen\n");
 		Assert.Contains("panel CatchPanel", HostRun.Screen(output, 1));
 		Assert.Contains("scene: Menu", HostRun.Screen(output, 2));
 		// moved off the laid tiles with the GPS off, the map waits for a fix: not loaded, back keeps it
 		Assert.Contains("scene: Map", HostRun.Screen(output, 3));
 		Assert.Contains("dialog NoGps\n  Text: TURN ON GPS TO PLAY THE GAME", HostRun.Screen(output, 3));
+		// its loading dialog keeps changing its title, past the last of them
+		Assert.Matches(@"dialog Loading\n  Text: \w", HostRun.Screen(output, 3));
+		Assert.DoesNotContain("Exception", output);
 		Assert.Contains("scene: Menu", HostRun.Screen(output, 4));
 		Assert.Equal(4, Screens(output));
 		Assert.NotNull(run.Saved(_define.lastTimeKey));

@@ -10,6 +10,8 @@ public class ConnectionManager{
 
     public static ConnectionManager GetInstance()
     {
+        if (_instance == null)
+            _instance = new ConnectionManager();
         return _instance;
     }
 

@@ -27,8 +27,8 @@ public class BallSwitchController : MonoBehaviour
 
     void Start()
     {
-        SetDefault();
         mCurrIndex = defaultIndex;
+        SetDefault();
 
     }
 

@@ -110,7 +110,8 @@ public class ThrowController : MonoBehaviour, IPointerDownHandler, IPointerUpHan
     public void SetBall(AnimatedBall newBall)
     {
         this.ball = newBall;
-        this.ball.OnReady += () => { SetDefaultThrowState(); };
+        this.ball.OnReady -= SetDefaultThrowState;
+        this.ball.OnReady += SetDefaultThrowState;
         this.ball.SetDefault();
 
         StaticData.gameInfo.currentBall = ball.balltype;

@@ -116,6 +116,18 @@ namespace UnityEngine
 
 	public class MeshRenderer : Renderer { }
 
+	// The geometry a MeshRenderer draws (not drawn here): its corners and triangles as given.
+	public class Mesh : Object
+	{
+		public Vector3[] vertices;
+		public int[] triangles;
+	}
+
+	public class MeshFilter : Component
+	{
+		public Mesh mesh;
+	}
+
 	public class SpriteRenderer : Renderer
 	{
 		public Sprite sprite;

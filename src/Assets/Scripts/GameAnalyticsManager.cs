@@ -37,7 +37,7 @@ public class GameAnalyticsManager : MonoBehaviour
         switch (_state)
         {
             case GameState.MENU:
-                Analytics.LogEvent(_define.playerMenuActionKey);
+                Analytics.LogEvent(_define.menuActionKey);
                 break;
             case GameState.MAP_VIEW:
                 Analytics.LogEvent(_define.mapActionKey);

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class MovableTest : MonoBehaviour 
+public class Movable : MonoBehaviour 
 {
     private Transform mTransform;
     public float offset;

@@ -628,7 +628,7 @@ public static class StaticData
 		CatCollectionEmptyImages.Add (15, cats_empty_sprites.Where(x => x.name == "fairy_store_empty_pack_1_15").First());
 		CatCollectionEmptyImages.Add (16, cats_empty_sprites.Where(x => x.name == "fairy_store_empty_pack_1_16").First());
 		CatCollectionEmptyImages.Add (17, cats_empty_sprites.Where(x => x.name == "fairy_store_empty_pack_1_17").First());
-		CatCollectionEmptyImages.Add (18, cats_empty_sprites.Where(x => x.name == "fairy_store_empty_pack_1_16").First());
+		CatCollectionEmptyImages.Add (18, cats_empty_sprites.Where(x => x.name == "fairy_store_empty_pack_1_18").First());
 		CatCollectionEmptyImages.Add (19, cats_empty_sprites.Where(x => x.name == "fairy_store_empty_pack_1_19").First());
 		CatCollectionEmptyImages.Add (20, cats_empty_sprites.Where(x => x.name == "fairy_store_empty_pack_1_20").First());
 		CatImages.Add (-1, Resources.Load<Sprite>("Images/ui/ball_with_cat"));

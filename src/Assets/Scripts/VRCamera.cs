@@ -72,8 +72,8 @@ public class VRCamera : MonoBehaviour {
 	private void UpdateRotation(){
 		if (isRunning) {
 			gyroData = GetGyroData ();
-			mTransform.RotateAround (mTransform.position, mTransform.right, -gyroData.x * Time.fixedDeltaTime * sensitivity);
-			mTransform.RotateAround (mTransform.position, Vector3.up, -gyroData.y * Time.fixedDeltaTime * sensitivity);
+			mTransform.RotateAround (mTransform.position, mTransform.right, -gyroData.x * Time.deltaTime * sensitivity);
+			mTransform.RotateAround (mTransform.position, Vector3.up, -gyroData.y * Time.deltaTime * sensitivity);
 			baseRotation = mTransform.rotation;
 		}
 	}

@@ -158,7 +158,7 @@ public class BattleController : MonoBehaviour {
     yield return new WaitUntil(() => result.IsCompleted);
 
     BattleViewController.GetInstance().ShowProgressDialog(false);
-    PlayerInfo enemyInfo = CloudBattleDataKeeper.ChooseEnemyForPlayer(result.Result);
+    PlayerInfo enemyInfo = result.IsFaulted ? null : CloudBattleDataKeeper.ChooseEnemyForPlayer(result.Result);
 
     if (enemyInfo == null) {
       currEnemyInfo = new AIPlayer().GetInfo();

@@ -100,7 +100,7 @@ public class CatCollectionPanel : MonoBehaviour
         List<CatInfo> temp = new List<CatInfo>();
 
         temp.AddRange(currAvailableCats.Where(x => x.rarity == Rarity.UNIQUE && (x.available || (!x.available && Player.Instance.GetInfo().playerCatsList.ContainsKey(x.id)))));
-        temp.AddRange(currAvailableCats.Where(x => x.rarity != Rarity.UNIQUE && x.available).OrderBy(x => x.rarity));
+        temp.AddRange(currAvailableCats.Where(x => x.rarity != Rarity.UNIQUE).OrderBy(x => x.rarity));
 
         return temp;
     }

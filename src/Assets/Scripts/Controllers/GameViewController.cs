@@ -87,7 +87,7 @@ namespace Game
 		{
 			GameController.GetInstance().Pause();
 			achieveWindow.Show(id);
-			(achiveView as AlertDialog).OkAction += GameController.GetInstance().Resume;
+			(achiveView as AlertDialog).OkAction = GameController.GetInstance().Resume;
 			ShowDialog(achiveView);
 		}
 
@@ -199,7 +199,7 @@ namespace Game
 			{
 				HideGameInfo();
 				addBallTimer.Run();
-				addBallTimer.TimeOut += () => 
+				addBallTimer.TimeOut = () => 
 				{
 					SetActiveAddBallButton(false);
 					if (OnAddBallTimerEnded != null) 

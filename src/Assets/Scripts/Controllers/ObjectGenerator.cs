@@ -108,6 +108,7 @@ public class ObjectGenerator : MonoBehaviour
 					Vector2 pos = new Vector2(_oldObjectList [i].itemPos.x, _oldObjectList [i].itemPos.z);
 					objectFactory.CreateItem(pos, World.GetInstance().GetCenterTile().transform, _oldObjectList[i].itemType, _oldObjectList[i]);
 				}
+				mFilledTiles.Add (tileTms);
 			}
 		}
 	}

@@ -112,6 +112,7 @@ public static class _define
 	// Analytics events and their values
 	public const string	startSessionKey					= "session_start";
 	public const string	endSessionKey					= "session_end";
+	public const string	menuActionKey					= "screen_menu";
 	public const string	playerMenuActionKey				= "screen_player_menu";
 	public const string	mapActionKey					= "screen_map";
 	public const string	gameScreenActionKey				= "screen_catch";

@@ -52,6 +52,11 @@ namespace Menu
             CheckSound();
         }
 
+        private void OnDestroy()
+        {
+            Dordevel.DordevelAds.ButtonLoaded -= LoadAdButton;
+        }
+
         void Start()
         {
             FreeCoinsController.GetInstance().State = GameState.MENU;

@@ -113,7 +113,10 @@ public class CloudBattleDataKeeper {
                             break;
                         }
                     }
-                    Player.Instance.GetInfo().tokenId = playerRowObject.ObjectId;
+                    else
+                    {
+                        Player.Instance.GetInfo().tokenId = playerRowObject.ObjectId;
+                    }
                 });
             } catch (InvalidOperationException ex)
             {

@@ -6,6 +6,7 @@ public class HalloweenStock : BaseStock
     {
         ID = id;
         available = isAvailable;
+        this.endTime = endTime;
     }
 
     public override bool CheckExpiration()

@@ -31,11 +31,15 @@ namespace Advertise
                 AdRequest interstitialReq = new AdRequest.Builder().Build();
                 mInterstitial.LoadAd(interstitialReq);
                 //refresh AdMob interstitial item
-                mInterstitial.OnAdClosed += delegate (object sender, EventArgs args)
+                EventHandler<EventArgs> onClosed = null;
+                onClosed = delegate (object sender, EventArgs args)
                 {
+                    mInterstitial.Destroy();
                     mInterstitial = new InterstitialAd(fullScreenId);
+                    mInterstitial.OnAdClosed += onClosed;
                     mInterstitial.LoadAd(new AdRequest.Builder().Build());
                 };
+                mInterstitial.OnAdClosed += onClosed;
             }
             if (unityId != null)
             {
@@ -101,7 +105,10 @@ namespace Advertise
                     }
                     catch (Exception)
                     {
-                        mInterstitial.Show();
+                        if (mInterstitial != null)
+                        {
+                            mInterstitial.Show();
+                        }
                     }
                 }
                 else
@@ -119,6 +126,7 @@ namespace Advertise
                 if (mInterstitial != null)
                 {
                     mInterstitial.Destroy();
+                    mInterstitial = null;
                 }
             }
             else

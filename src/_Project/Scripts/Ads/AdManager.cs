@@ -38,7 +38,11 @@ namespace Advertise
         void InitAdv()
         {
 			if(StaticData.availableAd)
+#if UNITY_IOS
+				AdCernel.GetInstance().InitAd(iosBannerId, iosFullScreenBannerId, iosUnityAdId, testMode);
+#else
 				AdCernel.GetInstance().InitAd(bannerId, fullScreenBannerId, unityAdId, testMode);
+#endif
         }
         //Turn off advertisement
         public void TurnOffAdv()

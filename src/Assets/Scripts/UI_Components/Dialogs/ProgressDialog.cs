@@ -52,6 +52,10 @@ public class ProgressDialog : Dialog
         int currIndex = 0;
        while(true)
        {
+           if (textIds.Count == 0)
+           {
+               SetDefaultText();
+           }
            currIndex = textIds[Random.Range(0, textIds.Count)];
            title.text = Localizator.GetTextValue("map_" + currIndex);
            textIds.Remove(currIndex);
