@@ -44,7 +44,7 @@ public class ChooseTeamPanel : MonoBehaviour
 
         for (int i = 0; i < currAvailableCats.Count(); i++)
         {
-            var catElement = (Instantiate(StaticData.Prefab[_define.catCollectionElementTag]) as GameObject).GetComponent<CatCollectionElement>();
+            var catElement = Instantiate(StaticData.Prefab[_define.catCollectionElementTag]).GetComponent<CatCollectionElement>();
             catElement.transform.SetParent(playerCatsContent.transform);
             catElement.transform.localScale = Vector3.one;
             

@@ -61,7 +61,7 @@ namespace UnityEngine
 				return sObjects.Where(g => g.transform.mParent == null && !g.mAsset).ToList();
 		}
 
-		// Sends OnApplicationPause(paused) to every live behaviour, as the phone does when the app goes away and comes back.
+		// Sends the message to every live and active behaviour, as the phone does when the app closes (OnApplicationQuit).
 		internal static void Broadcast(string message)
 		{
 			foreach (MonoBehaviour b in Live())
@@ -275,7 +275,7 @@ namespace UnityEngine
 		static void Forget(MonoBehaviour m)
 		{
 			sBehaviours.Remove(m);
-			sTimers.RemoveAll(t => t.owner == (Component)m);
+			sTimers.RemoveAll(t => t.owner == m);
 			foreach (Coroutine r in sRoutines.Where(r => r.mOwner == m))
 				r.mDone = true;
 			sRoutines.RemoveAll(r => r.mOwner == m);

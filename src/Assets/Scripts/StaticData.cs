@@ -188,7 +188,7 @@ public static class StaticData
 		PlayerPrefs.SetString (_define.catNotificationIdKey,  DataParser.WriteIntMass  (catPushId));
 		PlayerPrefs.SetInt (_define.stockDialogCounterKey,    stockDialogCounter);
 
-		PlayerPrefs.SetInt (_define.pvpFreeBattlesCount, 	(int)gameInfo.pvpFreeBattlesCount);
+		PlayerPrefs.SetInt (_define.pvpFreeBattlesCount, 	gameInfo.pvpFreeBattlesCount);
 		PlayerPrefs.SetString (_define.pvpTimerInfo, 		 gameInfo.pvpTimerInfo.lastTimeChecked.ToString() + ";" + gameInfo.pvpTimerInfo.currTimerTick.ToString());
 		PlayerPrefs.SetString (_define.lureTimerInfo, 		 gameInfo.lureTimerInfo.lastTimeChecked.ToString() + ";" + gameInfo.lureTimerInfo.currTimerTick.ToString());
 		PlayerPrefs.SetInt (_define.pvpCountKey, 			  gameInfo.pvpBattlesCount);

@@ -113,7 +113,7 @@ public class BaseTimerManager : MonoBehaviour
 				}
 			}
 
-			yield return new WaitForSeconds((float)_define.timeStep);
+			yield return new WaitForSeconds(_define.timeStep);
 		}
 	}
 
