@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using static B;
+using static SceneLoader;
 
 // The prefabs the game loads from Resources/Prefab: the four map items and the collection's cat frame.
 public static class Prefabs

@@ -212,7 +212,7 @@ public static class Program
 		if (!go.activeInHierarchy)
 			return;
 		string pad = new string(' ', depth * 2);
-		if (go.GetComponent<Dialog>() != null || B.Panels.Contains(go))
+		if (go.GetComponent<Dialog>() != null || SceneLoader.Panels.Contains(go))
 		{
 			Console.WriteLine(pad + (go.GetComponent<Dialog>() != null ? "dialog " : "panel ") + go.name);
 			pad += "  ";
@@ -224,7 +224,7 @@ public static class Program
 		string item = Sight.Describe(go);
 		if (b != null)
 		{
-			string state = b is SwitchButton ? ((bool)B.Get(b, "mState") ? " (on)" : " (muted)") : go.GetComponent<HighlightButton>() != null && b.image.color.a == 1 ? " (chosen)" : "";
+			string state = b is SwitchButton ? ((bool)SceneLoader.Get(b, "mState") ? " (on)" : " (muted)") : go.GetComponent<HighlightButton>() != null && b.image.color.a == 1 ? " (chosen)" : "";
 			Console.WriteLine(pad + "[" + go.name + "]" + (b.interactable && b.enabled ? "" : " (can't press)") + state + " " + Label(go));
 			return;
 		}

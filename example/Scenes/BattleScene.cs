@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using static B;
+using static SceneLoader;
 
 // Scene 4 "BattleScene": the two teams, the team choice, find/fight, the result dialogs.
 public static class BattleScene

@@ -1,5 +1,5 @@
 using UnityEngine;
-using static B;
+using static SceneLoader;
 
 // Scene 0 "Loading": the two splash screens and the object that lives for the whole game (kept by
 // LoadingController's DontDestroyOnLoad) with every manager that outlives a scene.

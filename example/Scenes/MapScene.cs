@@ -3,7 +3,7 @@ using Game;
 using Map;
 using UnityEngine;
 using UnityEngine.UI;
-using static B;
+using static SceneLoader;
 
 // Scene 2 "Map": the map view (world, player, map camera, map UI) and the catch view (the cat in the phone camera,
 // the spheres, the throw area, its UI); CameraSceneController switches between them. The managers of the scene

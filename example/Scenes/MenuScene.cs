@@ -1,7 +1,7 @@
 using Menu;
 using UnityEngine;
 using UnityEngine.UI;
-using static B;
+using static SceneLoader;
 
 // Scene 1 "Menu": play, sound, free coins, more games, VK group, no-ads, restore, quit, cross-promotion.
 public static class MenuScene

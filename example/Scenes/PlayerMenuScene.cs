@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using CatMenu;
 using UnityEngine;
 using UnityEngine.UI;
-using static B;
+using static SceneLoader;
 
 // Scene 3 "PlayerMenu": store, collection, achievements, daily quests, wheel of fortune and their dialogs.
 public static class PlayerMenuScene
@@ -10,7 +10,7 @@ public static class PlayerMenuScene
 	public static void Build()
 	{
 		GameObject root = new GameObject("PlayerMenu");
-		PlayerMenuController pmc = root.AddComponent<PlayerMenuController>();
+		root.AddComponent<PlayerMenuController>();
 		PlayerMenuViewController v = root.AddComponent<PlayerMenuViewController>();
 
 		GameObject header = Go("Header", root);

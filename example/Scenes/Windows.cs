@@ -1,7 +1,7 @@
 using CatMenu;
 using UnityEngine;
 using UnityEngine.UI;
-using static B;
+using static SceneLoader;
 
 // The windows several scenes share: new/completed quest and achievement dialogs, the achievements list,
 // the daily quest panel, the wheel.

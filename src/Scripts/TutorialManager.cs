@@ -317,16 +317,16 @@ public class TutorialManager : MonoBehaviour
         Vector2 endPos = pos + new Vector2(50, 50);
         Vector2 offset = new Vector2(2, 2);
         trans.anchoredPosition = beginPos;
-        bool flag = false;
+        bool forward = false;
 
         while (true)
         {
             if (trans.anchoredPosition.x >= endPos.x || trans.anchoredPosition.x <= beginPos.x)
             {
-                flag = !flag;
+                forward = !forward;
             }
 
-            if (flag)
+            if (forward)
             {
                 trans.anchoredPosition += offset;
             }
@@ -345,16 +345,16 @@ public class TutorialManager : MonoBehaviour
         Vector2 endPos = new Vector2(0, 0);
         Vector2 offset = new Vector2(0, 2);
         trans.anchoredPosition = beginPos;
-        bool flag = false;
+        bool forward = false;
 
         while (true)
         {
             if (trans.anchoredPosition.y >= endPos.y || trans.anchoredPosition.y <= beginPos.y)
             {
-                flag = !flag;
+                forward = !forward;
             }
 
-            if (flag)
+            if (forward)
             {
                 trans.anchoredPosition += offset;
             }

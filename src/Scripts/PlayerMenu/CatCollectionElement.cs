@@ -97,12 +97,12 @@ public class CatCollectionElement : MonoBehaviour
         {
             if (!isUnique)
             {
-                int temp = Player.Instance.GetInfo().playerCatsList[catID];
+                int count = Player.Instance.GetInfo().playerCatsList[catID];
 
-                int temp2 = temp / 1000; 
+                int thousands = count / 1000; 
 
                 catsCount.gameObject.SetActive(true);
-                catsCount.text = temp2 == 0 ? temp.ToString() : temp2.ToString() + "k";
+                catsCount.text = thousands == 0 ? count.ToString() : thousands.ToString() + "k";
             }
             else
             { 
