@@ -2,7 +2,7 @@ using System.Net.Http;
 using System.Text;
 using Xunit;
 
-// Jobs 6 (catch) and 4 (tutorial) driven through the host, and the rules under the catch: which sphere can be
+// The catch and the tutorial driven through the host, and the rules under the catch: which sphere can be
 // escaped, the hit radius of each sphere, the cat's escape when the time or the spheres run out.
 // Seed 1 puts the first map cat, ROSE, at the catch view's point (291, 1376): a swipe to (209, 1513) hits it.
 public class CatchTests

@@ -24,7 +24,7 @@ public class HostRun
 	public static HostRun Player(params (string key, object value)[] values)
 	{
 		HostRun run = new HostRun();
-		run.Save((_define.firstRunKey, 0), (_define.tutorialKey, 1), (_define.sexKey, 1),
+		run.Save((_define.firstRunKey, 0), (_define.tutorialKey, 1), (_define.sexKey, (int)PlayerSex.MALE),
 			(_define.playerNameKey, "player-" + Guid.NewGuid().ToString("N")), (_define.woolBallKey, 30),
 			(_define.levelKey, 1), (_define.ticketCountKey, 3));
 		run.Save(values);

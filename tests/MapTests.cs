@@ -1,7 +1,7 @@
 using System.Text.RegularExpressions;
 using Xunit;
 
-// Jobs 5 (map) and 7 (lure) driven through the host, and the rules under them: the items a tile gets by level,
+// The map and the lure driven through the host, and the rules under them: the items a tile gets by level,
 // a lure that ran out while the player was away.
 public class MapTests
 {

@@ -3,7 +3,7 @@ using Dordevel.Purchasing;
 using UnityEngine;
 using Xunit;
 
-// Jobs 8–12 of JOBS.md played through the host from a saved player: the store, the collection, the achievements,
+// Played through the host from a saved player: the store, the collection, the achievements,
 // the daily quests and the wheel of fortune of the player menu; then the rules they rest on.
 public class PlayerMenuTests
 {

@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// Jobs 14–16 of JOBS.md through the host: progress kept over a restart (timers going on while away), the cat
+// Through the host: progress kept over a restart (timers going on while away), the cat
 // notifications, and the analytics log.
 public class ProgressTests
 {

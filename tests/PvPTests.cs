@@ -3,7 +3,7 @@ using System.Text;
 using System.Text.Json;
 using Xunit;
 
-// PvP (job 13) through the host against the Parse Server of PARSE_SERVER_URL. Each test first clears the
+// PvP through the host against the Parse Server of PARSE_SERVER_URL. Each test first clears the
 // strength range it plays in (rows of earlier runs would be other opponents), then puts its own players there.
 public class PvPTests
 {
@@ -116,7 +116,7 @@ public class PvPTests
 	// Another player's team on the server, as the game saves it.
 	static string Enemy(string name, int strength, string team)
 	{
-		string row = JsonSerializer.Serialize(new { name, sex = 2, teamforce = strength, teamlist = team });
+		string row = JsonSerializer.Serialize(new { name, sex = (int)PlayerSex.FEMALE, teamforce = strength, teamlist = team });
 		Cloud.PostAsync("classes/UserInfoOnline", new StringContent(row, Encoding.UTF8, "application/json")).Result.EnsureSuccessStatusCode();
 		return name;
 	}

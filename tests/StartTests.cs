@@ -1,6 +1,6 @@
 using Xunit;
 
-// Jobs 1 (start), 2 (play), 3 (menu extras) and 17 (back key), driven through the host as a player would.
+// The start, play, the menu extras and the back key, driven through the host as a player would.
 public class StartTests
 {
 	const string Menu = "wait 6\n";
